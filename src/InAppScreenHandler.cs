@@ -52,7 +52,7 @@ public class InAppScreenHandler : MonoBehaviour {
 
 	void reloadCash()
 	{
-		coinCurrency.text = "" + PreferenceManager.getPlayerCash ();
+		coinCurrency.text = "" + PreferenceManager.getPlayerCoins ();
 		cashCurrency.text = "" +  PreferenceManager.getPlayerCash ();
 	}
 

@@ -62,8 +62,9 @@ public class LevelButtonController : MonoBehaviour {
 
 	void OnPlayPressed()
 	{
-		// The level is stored before the scene loads so gameplay can read it.
+		// The level and its mode are stored before the scene loads so gameplay can read them.
 		Constants.Selected_Level = level;
+		Constants.isEscapeLevel = isEscapeLevel;
 		menu.loadGameplayScene ();
 	}
 }

@@ -56,9 +56,8 @@ public class MoveHeli : MonoBehaviour {
 			gameObject.transform.position = tp;
 			angle += angleStep;
 		
-			// Heading is taken from the world position, not relative to origin, so it matches the
-			// orbit only when origin sits at the world centre.
-			rotationAngle = Mathf.Atan2 (transform.position.z, transform.position.x) * Mathf.Rad2Deg;
+			// Heading is taken relative to origin, like the orbit.
+			rotationAngle = Mathf.Atan2 (transform.position.z - origin.transform.position.z, transform.position.x - origin.transform.position.x) * Mathf.Rad2Deg;
 			transform.localEulerAngles = new Vector3(0, -rotationAngle, 0);
 		
 		} else if(!onceDone) {

@@ -1,10 +1,9 @@
 using UnityEngine;
 
-/// <summary>
-/// Handlers are empty; the button callbacks have nothing to do yet.
-/// </summary>
 public class PauseScript : MonoBehaviour
 {
+	public GameObject storeScreen;
+
 	public PauseScript ()
 	{
 	}
@@ -21,13 +20,18 @@ public class PauseScript : MonoBehaviour
 
 	public void OnHome ()
 	{
+		Time.timeScale = 1;
+		Application.LoadLevel ("MainMenu");
 	}
 
 	public void OnStore ()
 	{
+		storeScreen.SetActive (true);
 	}
 
 	public void OnContinue ()
 	{
+		Time.timeScale = 1;
+		gameObject.SetActive (false);
 	}
 }

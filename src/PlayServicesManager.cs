@@ -150,15 +150,24 @@ public class PlayServicesManager
 	{
 		if (!Social.localUser.authenticated)
             return;
+		Social.ReportProgress(achievementId, 100, OnUnlockAC);
     }
 
     public static void OnUnlockAC(bool result)
     {
-
+        Debug.Log("GPGUI: OnUnlockAC: " + result);
     }
 
 
     static public void ShowAchievement()
     {
+        if (!Social.localUser.authenticated)
+        {
+			SignIn();
+        }
+        else
+        {
+            Social.ShowAchievementsUI();
+        }
     }
 }

@@ -25,6 +25,8 @@ public class PromoScreenScript : MonoBehaviour {
 	/// </summary>
 	private int promoTimer = 12*60*60;
 
+	private static Action onInAppCanceled;
+
 	public const int PROMO_DURATION_HOURS =1; 
 	void Start() {
 		// Once the discounted weapon is owned the promo is turned off for good and nothing else
@@ -190,6 +192,10 @@ public class PromoScreenScript : MonoBehaviour {
 	}
 
 	void UpdateGunsStats(int index) {
+		clip.text = PreferenceManager.getAirGunCapacity (index).ToString ();
+		stablitiy.text = PreferenceManager.getAirGunStability (index).ToString ();
+		damage.text = PreferenceManager.getAirGunDamage (index).ToString ();
+		zoom.text = PreferenceManager.getAirGunZoom (index).ToString ();
 	}
 
 	private void ShowInapp( Action openInapp) {
@@ -239,11 +245,12 @@ public class PromoScreenScript : MonoBehaviour {
 			else
 				store.IAPScreen.SendMessage("Offer12bSelected");
 		}
-		// Adds a new handler on every call and never removes it, so repeated buys open the screen
-		// several times on one cancel.
-		InAppHandler.InAppCanceled+= () => {
+		// The previous handler is removed first, so one cancel opens the screen once.
+		InAppHandler.InAppCanceled-= onInAppCanceled;
+		onInAppCanceled = () => {
 			openInapp();
 		};
+		InAppHandler.InAppCanceled+= onInAppCanceled;
 		
 	}
 }

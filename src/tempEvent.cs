@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class tempEvent : MonoBehaviour {
+	public float rateOfFire;
+}
