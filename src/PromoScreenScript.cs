@@ -247,9 +247,7 @@ public class PromoScreenScript : MonoBehaviour {
 		}
 		// The previous handler is removed first, so one cancel opens the screen once.
 		InAppHandler.InAppCanceled-= onInAppCanceled;
-		onInAppCanceled = () => {
-			openInapp();
-		};
+		onInAppCanceled = openInapp;
 		InAppHandler.InAppCanceled+= onInAppCanceled;
 		
 	}

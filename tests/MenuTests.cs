@@ -8,6 +8,7 @@ public class MenuTests : GameTest
 	[Fact]
 	public void LevelButtonsFollowProgressAndPlayLoadsTheLevelWithItsMode()
 	{
+		Constants.isEscapeLevel = false;
 		PreferenceManager.setEscapeLevel(2);
 		Load("MainMenu");
 		Assert.NotNull(Find("Escape/1/Active"));
