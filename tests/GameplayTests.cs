@@ -71,7 +71,7 @@ public class GameplayTests : GameTest
 		Assert.False(heli.player.activeSelf);
 		Engine.Run(15);
 		Assert.True(heli.player.activeSelf);
-		Assert.Null(Find("Heli"));
+		Assert.True(heli == null);
 		Assert.True(Find("Level").transform.position.z > 0);
 	}
 
