@@ -63,10 +63,12 @@ public class LeanTween : MonoBehaviour
 	void Update()
 	{
 		foreach (LTDescr d in tweens.ToArray()) {
-			d.elapsed += Time.deltaTime;
-			if (d.target == null)
+			if (d.target == null) {
 				tweens.Remove(d);
-			if (d.target == null || d.elapsed < 0)
+				continue;
+			}
+			d.elapsed += Time.deltaTime;
+			if (d.elapsed < 0)
 				continue;
 			float t = d.elapsed >= d.duration ? 1 : d.elapsed / d.duration;
 			Vector3 p = d.from + (d.to - d.from) * Ease(d.ease, t);
