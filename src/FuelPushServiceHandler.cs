@@ -33,7 +33,7 @@ public class FuelPushServiceHandler : MonoBehaviour {
 		using(var UnityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
 		using(var unityActivity = UnityPlayer.GetStatic<AndroidJavaObject>("currentActivity"))//get access to unity activity
 		{
-				AndroidJavaClass activityClass = new AndroidJavaClass("com.velmevo.fuelPushManager.MainActivity");
+				using AndroidJavaClass activityClass = new AndroidJavaClass("com.velmevo.fuelPushManager.MainActivity");
 				// The first value is in milliseconds and the fourth is in seconds: 1 * 24 * 60 *
 				// 60 = 86400, which is one day.
 				activityClass.CallStatic("appExit", timeToNotify, 1 * 24 * 60 * 60, string.Empty , string.Empty, string.Empty); 
@@ -46,7 +46,7 @@ public class FuelPushServiceHandler : MonoBehaviour {
 		using(var UnityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
 		using(var unityActivity = UnityPlayer.GetStatic<AndroidJavaObject>("currentActivity"))//get access to unity activity
 		{
-			AndroidJavaClass activityClass = new AndroidJavaClass("com.velmevo.fuelPushManager.MainActivity");
+			using AndroidJavaClass activityClass = new AndroidJavaClass("com.velmevo.fuelPushManager.MainActivity");
 			activityClass.CallStatic("StopService"); 
 		}
 	}
