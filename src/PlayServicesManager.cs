@@ -95,8 +95,7 @@ public class PlayServicesManager
 
     static public bool isSignedIN()
     {
-        // The double negation gives the same value as authenticated.
-        return !(!Social.localUser.authenticated);
+        return Social.localUser.authenticated;
     }
 	
 	
@@ -104,16 +103,15 @@ public class PlayServicesManager
 	/// Silently drops the score when no one is signed in; SignIn resends the stored best after the
 	/// next sign-in.
 	/// </summary>
-	static public void SubmitScoreSurvialKills(int KIllS)
+	static public void SubmitScoreSurvialKills(int kills)
 	{
         if (!Social.localUser.authenticated)
         {
             return;
         }
 		
-		// The int widens to long without loss. Whether the service kept the score is only logged
-		// in OnSubmitScore.
-		Social.ReportScore((long)KIllS, LEADERBOARD_ID_SURVIVAL_KILLS, OnSubmitScore);
+		// Whether the service kept the score is only logged in OnSubmitScore.
+		Social.ReportScore(kills, LEADERBOARD_ID_SURVIVAL_KILLS, OnSubmitScore);
 	}
 
 
