@@ -24,7 +24,7 @@ public class PlayerAttributesLoader : MonoBehaviour
 		ship = Ships [i];
 		ship.SetActive (true);
 
-		print ("Armor: "+PreferenceManager.getAirGunStability ((int)i).ToString ());
+		print ("Armor: "+PreferenceManager.getAirGunStability (i).ToString ());
 		ship.GetComponent<HealthController>().health=PreferenceManager.getAirGunStability (i);
 		print ("Fire Speed: "+PreferenceManager.getAirGunZoom (i).ToString ());
 		GameObject.Find ("HUDCamera").GetComponent<tempEvent> ().rateOfFire = PreferenceManager.getAirGunZoom (i);

@@ -203,7 +203,7 @@ public class PromoScreenScript : MonoBehaviour {
 		
 		int currentGun = (int)Constants.discountedWeaponInfo.id - 1;
 		// Price type 2 chooses the first offer ladder; any other type chooses the second.
-		bool ifDollarUnlock = (STATCONSTANTS.gunPurchasePriceType[currentGun] == 2 ? true : false);
+		bool ifDollarUnlock = STATCONSTANTS.gunPurchasePriceType[currentGun] == 2;
 		
 		if (ifDollarUnlock) {
 			Constants.CashSelected = false;
