@@ -37,8 +37,8 @@ public class MoveHeli : MonoBehaviour {
 	/// removes itself.
 	/// </summary>
 	void onComplete() {
-		player.gameObject.SetActive (true);
-		level.gameObject.GetComponent<LevelSwitchHandler> ().startMovement ();
+		player.SetActive (true);
+		level.GetComponent<LevelSwitchHandler> ().startMovement ();
 		Destroy(gameObject);
 	}
 
@@ -61,7 +61,7 @@ public class MoveHeli : MonoBehaviour {
 			transform.localEulerAngles = new Vector3(0, -rotationAngle, 0);
 		
 		} else if(!onceDone) {
-			LeanTween.move(gameObject, new Vector3(player.gameObject.transform.position.x-5,20,player.gameObject.transform.position.z), 3).setOnComplete(HeliReached);
+			LeanTween.move(gameObject, new Vector3(player.transform.position.x-5,20,player.transform.position.z), 3).setOnComplete(HeliReached);
 			onceDone = true;
 		}
 

@@ -156,8 +156,6 @@ public class PromoScreenScript : MonoBehaviour {
 		Constants.IAPEventFlowString = Constants.IAPEventFlowString + ":Buy";
 		SingeltonBase<GAManager>.Instance.LogDesignEvent(Constants.IAPEventFlowString);
 
-		int currentGun = (int)Constants.discountedWeaponInfo.id - 1;
-
 		// Price is checked against coins here, while ShowInapp compares it with cash.
 		if ( PreferenceManager.getPlayerCoins() >= (int)Constants.discountedWeaponInfo.discountedbuyingAmount) {
 			PreferenceManager.decrementPlayerCoins((int)Constants.discountedWeaponInfo.discountedbuyingAmount);

@@ -30,7 +30,6 @@ public class Tank3DLevelController : MonoBehaviour {
 		// before the tag searches run.
 		yield return new WaitForFixedUpdate();
 
-		GameObject player = GameObject.FindGameObjectWithTag (Constants.TANK3D_TAG_PLAYER);
 		playerHealthController = GameObject.FindGameObjectWithTag (Constants.TANK3D_TAG_PLAYER).GetComponent<HealthController> ();
 
 		GameObject[] enemies = GameObject.FindGameObjectsWithTag (Constants.TANK3D_TAG_ENEMY);
