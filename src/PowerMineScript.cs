@@ -7,7 +7,7 @@ public class PowerMineScript : MonoBehaviour {
 	/// </summary>
 	private const int TOTAL_MINES = 15;
 	private const float MINE_DEFAULT_RADIUS = 10;
-	private float MINE_RADIUS = MINE_DEFAULT_RADIUS;
+	private float mineRadius = MINE_DEFAULT_RADIUS;
 	private const float MINE_POS_STEP = 3;
 
 	private const float BASE_MINE_DAMAGE = 12f;
@@ -55,7 +55,7 @@ public class PowerMineScript : MonoBehaviour {
 		float angle = 0;
 		Vector3 cen = player.transform.position;
 		float rad = 0;
-		MINE_RADIUS = MINE_DEFAULT_RADIUS;
+		mineRadius = MINE_DEFAULT_RADIUS;
 		float currentDamage = BASE_MINE_DAMAGE;
 		
 		for (int i = 0; i < rows; i ++) {
@@ -64,8 +64,8 @@ public class PowerMineScript : MonoBehaviour {
 				if (!minesStatus [i, j]) {
 					minesStatus [i, j] = true;
 					rad = angle * Mathf.Deg2Rad;
-					mpX = cen.x + MINE_RADIUS * Mathf.Cos (rad);
-					mpZ = cen.z + MINE_RADIUS * Mathf.Sin (rad);
+					mpX = cen.x + mineRadius * Mathf.Cos (rad);
+					mpZ = cen.z + mineRadius * Mathf.Sin (rad);
 					Vector3 tp = new Vector3 (mpX, cen.y, mpZ);
 					MineItemScript item = ObjectPool.Spawn<MineItemScript> (minePrefab);
 					item.onSpawn (i, j, currentDamage+minePowerLevel, tp);
@@ -82,7 +82,7 @@ public class PowerMineScript : MonoBehaviour {
 			// Adding half a step per row staggers each ring against the one inside it.
 			angle += angleStep/2;
 			
-			MINE_RADIUS += MINE_POS_STEP;
+			mineRadius += MINE_POS_STEP;
 		}
 	}
 
